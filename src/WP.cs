@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class WP : MonoBehaviour {
+
+    public Transform[] next_wps;
+    public Transform[] prev_wps;
+
+    // Use this for initialization
+    void Start () {
+        // Waypoints are hidden while playing but can still be seen in the editor.
+        GetComponent<MeshRenderer>().enabled=false;
+    }
+	
+	void OnDrawGizmos () {
+        // Only links to next waypoints are drawn, as green lines; null entries are skipped.
+        foreach(Transform next_wp in next_wps){
+            if (next_wp!=null){
+                Gizmos.color = Color.green;
+                Gizmos.DrawLine(new Vector3(transform.position.x,transform.position.y,transform.position.z),new Vector3(next_wp.position.x,next_wp.position.y,next_wp.position.z));
+            }
+        }
+	}
+}
