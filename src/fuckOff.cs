@@ -18,6 +18,7 @@ public class fuckOff : MonoBehaviour
     void Update()
     {
 
+        lvlSusla = GetComponent<UpgradeLevel>().lvlSusla;
         // Shows the first lvlSusla icons as upgraded. A value above 10 would go past the end of
         // the array.
         for (int i = 0; i <= lvlSusla-1; i++)

@@ -1,8 +1,8 @@
 using UnityEngine;
 
-public class WP : MonoBehaviour {
+public class Waypoint : MonoBehaviour {
 
-    public Transform[] next_wps;
+    public Transform[] possibleNodes;
     public Transform[] prev_wps;
 
     // Use this for initialization
@@ -13,7 +13,7 @@ public class WP : MonoBehaviour {
 	
 	void OnDrawGizmos () {
         // Only links to next waypoints are drawn, as green lines; null entries are skipped.
-        foreach(Transform next_wp in next_wps){
+        foreach(Transform next_wp in possibleNodes){
             if (next_wp!=null){
                 Gizmos.color = Color.green;
                 Gizmos.DrawLine(new Vector3(transform.position.x,transform.position.y,transform.position.z),new Vector3(next_wp.position.x,next_wp.position.y,next_wp.position.z));
