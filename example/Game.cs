@@ -13,8 +13,10 @@ public static class Game
     public const float Step = 0.05f;
     static readonly Vector3 S = new Vector3(590, 97, 32153);
 
-    public static void Main()
+    /// <summary>A number given on the command line seeds Random, so offers come out the same each run.</summary>
+    public static void Main(string[] args)
     {
+        if (args.Length > 0) UnityEngine.Random.InitState(int.Parse(args[0]));
         Start(0);
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
@@ -89,7 +91,7 @@ public static class Game
         var gc = Add<GControler>("GameControler");
         Transform hud = Go("HUD").transform;
         gc.steer = new Texture2D { name = "wheel" };
-        gc.upgradePrices = new[] { 500, 800, 1200, 1600, 2000, 2500, 3000, 3500, 4000, 5000 };
+        gc.upgradePrices = new[] { 200, 300, 400, 500, 600, 700, 800, 900, 1000, 1200 };
         gc.plane = Go("Plane");
         gc.map = Go("Map");
         gc.tutor = Go("Tutorial", hud, false);
@@ -105,7 +107,7 @@ public static class Game
         gc.missionButton = Btn("MissionButton", hud);
         gc.missText = Txt("MissionCity", gc.missionButton.transform);
         gc.distText = Txt("MissionDistance", gc.missionButton.transform);
-        gc.targetArrow = Add<TargetArrow>("TargetArrow", hud, false);
+        gc.targetArrow = Add<TargetArrow>("TargetArrow", gc.plane.transform, false);
         gc.mapButton = Btn("MapButton", hud, false).gameObject;
         gc.cityBG = Add<AudioSource>("CityMusic");
         gc.highwayBG = Add<AudioSource>("HighwayMusic");
@@ -142,16 +144,16 @@ public static class Game
             xpForMissionTEXT = Txt("Offer" + i + "Km", ms.chooseScreen.transform),
             cityName = Txt("Offer" + i + "City", ms.chooseScreen.transform),
         }).ToArray();
-        Transform cur = ms.currMisScreen.transform;
+        Transform cur = ms.currMisScreen.transform, garage = Go("Garage", hud, false).transform;
         var texts = new TruckManager.TextManager
         {
             missionText = Txt("MissionCargo", cur), moneyForMissionText = Txt("MissionPay", cur),
             xpForMissionText = Txt("MissionKm", cur), cityName = Txt("MissionTo", cur),
             levelText = Txt("Level", hud), moneyCurrentText = Txt("Cash", hud),
-            countHealth = Txt("HealthCost", hud), countFuel = Txt("FuelCost", hud),
-            countSpeed = Txt("SpeedCost", hud), countAccel = Txt("CapacityCost", hud),
-            infoHealth = Txt("HealthInfo", hud), infoFuel = Txt("FuelInfo", hud),
-            infoSpeed = Txt("SpeedInfo", hud), infoAccel = Txt("CapacityInfo", hud),
+            countHealth = Txt("HealthCost", garage), countFuel = Txt("FuelCost", garage),
+            countSpeed = Txt("SpeedCost", garage), countAccel = Txt("CapacityCost", garage),
+            infoHealth = Txt("HealthInfo", garage), infoFuel = Txt("FuelInfo", garage),
+            infoSpeed = Txt("SpeedInfo", garage), infoAccel = Txt("CapacityInfo", garage),
         };
         var images = new TruckManager.ImageContainer
         {
@@ -168,7 +170,7 @@ public static class Game
 
         UpgradeLevel Row(string name)
         {
-            var row = Add<UpgradeLevel>(name, hud);
+            var row = Add<UpgradeLevel>(name, garage);
             row.levelText = Txt(name + "Level", row.transform);
             row.priceText = Txt(name + "Price", row.transform);
             row.upgButton = Btn(name + "Button", row.transform);
@@ -182,7 +184,7 @@ public static class Game
         gc.sp = Row("SpeedRow");
         gc.ac = Row("CapacityRow");
 
-        var shop = Add<truckShopManager>("Shop", hud);
+        var shop = Add<truckShopManager>("Shop", garage);
         shop.gameObject.AddComponent<Image>();
         shop.truckName = Txt("ShopName", shop.transform);
         shop.Price = Txt("ShopPrice", shop.transform);
@@ -194,7 +196,7 @@ public static class Game
         shop.truckShop = new[]
         {
             new truckShopManager.truckId { truckName = "HAULER", Price = 0, maxSpeed = 90, Health = 100, accel = 20, truckImage = new Sprite { name = "hauler" } },
-            new truckShopManager.truckId { truckName = "TITAN", Price = 5000, maxSpeed = 110, Health = 150, accel = 30, truckImage = new Sprite { name = "titan" } },
+            new truckShopManager.truckId { truckName = "TITAN", Price = 2500, maxSpeed = 110, Health = 150, accel = 30, truckImage = new Sprite { name = "titan" } },
         };
         gc.trShop = shop;
 
@@ -270,7 +272,7 @@ public static class Game
         var sphere = Add<TrafficCollider>("TrafficSphere");
         sphere.trafMan = traffic;
         sphere.gameMan = gc;
-        traffic.trafficCollider = Sphere(sphere.gameObject, 150, true);
+        traffic.trafficCollider = Sphere(sphere.gameObject, 250, true);
         var nodes = new[] { (0, 300), (150, 450), (0, 600), (-150, 450) }.Select((p, k) =>
         {
             var g = Zone("Node" + k, "Node", p.Item1, p.Item2, 1);
@@ -317,6 +319,8 @@ public static class Game
         GameObject target = w.Length > 1 ? Find(w[1]) : null;
         if (target == null && (w[0] == "click" || w[0] == "goto" || w[0] == "show" && w.Length > 1))
             return "no object named " + (w.Length > 1 ? w[1] : "");
+        if (Truck() == null && (w[0] == "goto" || w[0] == "drive"))
+            return "no truck in this scene";
         string said = "";
         switch (w[0])
         {
@@ -387,9 +391,13 @@ public static class Game
 
     static string Show(GameObject g)
     {
-        string s = g.name + (g.activeInHierarchy ? " active" : " inactive") + (g.transform is RectTransform ? "" : " at " + g.transform.position);
+        Vector3 at = g.transform.position, turned = g.transform.eulerAngles;
+        string s = g.name + (g.activeInHierarchy ? " active" : " inactive") + (at.magnitude > 0 ? " at " + at : "") + (turned.magnitude > 0.01f ? " turned " + turned : "");
         if (g.GetComponent<Text>() is Text t) s += ", text: " + t.text.Replace("\n", "/");
-        if (g.GetComponent<Image>() is Image i)
+        if (g.GetComponent<MeshRenderer>() is MeshRenderer r) s += r.enabled ? ", seen" : ", unseen";
+        Image i = g.GetComponent<Image>();
+        if (i != null && !i.enabled) s += ", image off";
+        else if (i != null)
             s += ", fill: " + i.fillAmount.ToString("0.000") + (i.sprite != null ? ", picture: " + i.sprite.name : "") + ", colour: " + i.color;
         if (g.GetComponent<Button>() is Button b) s += ", button " + (b.enabled && b.interactable ? "on" : "off");
         if (g.GetComponent<AudioSource>() is AudioSource a) s += a.isPlaying ? ", sound playing" : ", silent";

@@ -313,8 +313,9 @@ public class GControler : MonoBehaviour {
 			idTruck = trShop.i;
 			if (truckChanger [tempId].GetComponent<TruckManager> ().truckContainer.missionTaked) {
 				
-				// dismis charges a tenth of the reward and clears missions on every truck. The
-				// remembered mission is then given to the new truck.
+				// The new truck takes the old one's offers. dismis charges a tenth of the reward and
+				// clears missions on every truck. The remembered mission is then given to the new truck.
+				truckChanger [idTruck].GetComponent<TruckManager> ().misManager = truckChanger [tempId].GetComponent<TruckManager> ().misManager;
 				dismis(); 
 				truckChanger [idTruck].GetComponent<TruckManager> ().finishCity = cityRemember;
 				truckChanger [idTruck].GetComponent<TruckManager> ().misCube [truckChanger [idTruck].GetComponent<TruckManager> ().finishCity - 1].gameObject.SetActive (true);
@@ -344,8 +345,8 @@ public class GControler : MonoBehaviour {
 	{
 		mf.gameObject.SetActive (true);
 		mf.GetComponent<Text> ().text = "MISSION FAILED \n PENALITY: " + (truckChanger [idTruck].GetComponent<TruckManager> ().misManager [truckChanger [idTruck].GetComponent<TruckManager> ().truckContainer.misId].moneyForMission/2).ToString();
-		// Deducts a tenth of the reward with integer division. For example, 1000 costs 100.
-		money -= truckChanger [idTruck].GetComponent<TruckManager> ().misManager [truckChanger [idTruck].GetComponent<TruckManager> ().truckContainer.misId].moneyForMission / 10;		mf.failed = true;
+		// Deducts half the reward with integer division, as the banner shows. For example, 1000 costs 500.
+		money -= truckChanger [idTruck].GetComponent<TruckManager> ().misManager [truckChanger [idTruck].GetComponent<TruckManager> ().truckContainer.misId].moneyForMission / 2;		mf.failed = true;
 	}
 
 	public void CargoDamaged()

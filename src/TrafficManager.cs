@@ -29,9 +29,9 @@ public class TrafficManager : MonoBehaviour {
 		}
 		if (activeCount > 0) {
 			foreach (GameObject g in carPool) {
-				// Cars beyond 1.2 times the radius are despawned: 180 in the city, 300 on the
+				// Active cars beyond 1.2 times the radius are despawned: 180 in the city, 300 on the
 				// highway.
-				if (Vector3.Distance (g.transform.position, gameMan.truckChanger [gameMan.idTruck].transform.position) > trafficCollider.radius*1.2f) {
+				if (g.activeSelf && Vector3.Distance (g.transform.position, gameMan.truckChanger [gameMan.idTruck].transform.position) > trafficCollider.radius*1.2f) {
 					activeCount--;
 					g.SetActive (false);
 				}

@@ -464,9 +464,8 @@ public class TruckManager : MonoBehaviour
                                     "TEXTILE",
                                     "COSMETICS" };
 
-            // The upper bound of Random.Range for ints is exclusive, so with Length - 1 the last
-            // name in the list is never picked.
-            misManager[i].nameMission = misNames[UnityEngine.Random.Range(0, misNames.Length - 1)];
+            // The upper bound of Random.Range for ints is exclusive, so every name can be picked.
+            misManager[i].nameMission = misNames[UnityEngine.Random.Range(0, misNames.Length)];
 
 
             misManager[i].startCity = playerCity;
@@ -493,7 +492,7 @@ public class TruckManager : MonoBehaviour
             // A finishCity of 0 means no destination has been chosen yet, and it falls back to the
             // first cube so the index never becomes -1.
             textConteiner.cityName.text = misCube[misManager[id].finishCity == 0 ? 0 : misManager[id].finishCity - 1].GetComponent<CityInfo>().cityName;
-            textConteiner.xpForMissionText.text = Vector3.Distance(transform.position, misCube[misManager[id].finishCity == 0 ? 0 : misManager[id].finishCity - 1].position).ToString("0.#") + " KM";
+            textConteiner.xpForMissionText.text = (Vector3.Distance(transform.position, misCube[misManager[id].finishCity == 0 ? 0 : misManager[id].finishCity - 1].position) / 1000).ToString("0.#") + " KM";
         }
         else
         {
@@ -745,11 +744,10 @@ public class TruckManager : MonoBehaviour
     public void Upgrade(int i)
     {
 
-        // The price lookup runs before the level cap check, so upgradePrices needs an entry at
-        // index 10 as well, or a maxed level throws.
+        // The level cap is checked before the price lookup, so a maxed level reads no price.
         if (i == 1 &&
-            GameManager.money >= GameManager.upgradePrices[GameManager.stats.lvlHealth] &&
-            GameManager.stats.lvlHealth < 10)
+            GameManager.stats.lvlHealth < 10 &&
+            GameManager.money >= GameManager.upgradePrices[GameManager.stats.lvlHealth])
         {
             GameManager.money -= GameManager.upgradePrices[GameManager.stats.lvlHealth];
             GameManager.stats.lvlHealth++;
@@ -759,8 +757,8 @@ public class TruckManager : MonoBehaviour
             truckContainer.plp[0].lvlSusla = GameManager.stats.lvlHealth;
         }
         if (i == 2 &&
-            GameManager.money >= GameManager.upgradePrices[GameManager.stats.lvlFuel] &&
-            GameManager.stats.lvlFuel < 10)
+            GameManager.stats.lvlFuel < 10 &&
+            GameManager.money >= GameManager.upgradePrices[GameManager.stats.lvlFuel])
         {
             GameManager.money -= GameManager.upgradePrices[GameManager.stats.lvlFuel];
             GameManager.stats.lvlFuel++;
@@ -770,8 +768,8 @@ public class TruckManager : MonoBehaviour
             truckContainer.plp[1].lvlSusla = GameManager.stats.lvlFuel;
         }
         if (i == 3 &&
-            GameManager.money >= GameManager.upgradePrices[GameManager.stats.lvlSpeed] &&
-            GameManager.stats.lvlSpeed < 10)
+            GameManager.stats.lvlSpeed < 10 &&
+            GameManager.money >= GameManager.upgradePrices[GameManager.stats.lvlSpeed])
         {
             GameManager.money -= GameManager.upgradePrices[GameManager.stats.lvlSpeed];
             GameManager.stats.lvlSpeed++;
@@ -780,8 +778,8 @@ public class TruckManager : MonoBehaviour
             truckContainer.plp[2].lvlSusla = GameManager.stats.lvlSpeed;
         }
         if (i == 4 &&
-            GameManager.money >= GameManager.upgradePrices[GameManager.stats.lvlCapacity] &&
-            GameManager.stats.lvlCapacity < 10)
+            GameManager.stats.lvlCapacity < 10 &&
+            GameManager.money >= GameManager.upgradePrices[GameManager.stats.lvlCapacity])
         {
             GameManager.money -= GameManager.upgradePrices[GameManager.stats.lvlCapacity];
             // Capacity changes no truck value here; it only raises mission pay in

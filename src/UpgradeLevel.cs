@@ -18,12 +18,11 @@ public class UpgradeLevel : MonoBehaviour {
     }
 
     /// <summary>
-    /// The button is enabled again each frame, but when the level is 10 or more the text block
-    /// below disables it only on the frame the level changes, so after that it stays interactable.
+    /// The button stays off once the level is 10 or more.
     /// </summary>
     void Update()
     {
-        upgButton.interactable = true;
+        upgButton.interactable = lvlSusla < 10;
 
         if (lvlSusla != currentLvl)
         {

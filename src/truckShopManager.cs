@@ -53,7 +53,7 @@ public class truckShopManager : MonoBehaviour
 	
 	void setItemId ()
 	{
-		truckName.text = string.Empty;
+		truckName.text = truckShop [i].truckName;
 		Price.text = truckShop [i].Price.ToString ();
 		maxSpeed.text = "SPEED: " + truckShop [i].maxSpeed.ToString ();
 		Health.text = "HEALTH: " + truckShop [i].Health.ToString ();
