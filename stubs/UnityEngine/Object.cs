@@ -10,7 +10,8 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        string _name;
+        public virtual string name { get => _name; set => _name = value; }
 
         public static T FindObjectOfType<T>() where T : Object =>
             SceneManager.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
@@ -88,6 +89,7 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
+        public override string name { get => gameObject.name; set => gameObject.name = value; }
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
         public bool CompareTag(string t) => gameObject.CompareTag(t);
