@@ -125,8 +125,8 @@ public static class Game
         gc.getJobObj = new[] { job.gameObject };
         Zone("FuelStation", "fuel", 40, 0, 5);
         Zone("RepairShop", "repair", -40, 0, 5);
-        Zone("CityLimit", "SpeedLimit", 0, -1500, 400);
-        Zone("CityCentre", "garage", 0, -1500, 300);
+        Zone("CityLimit", "SpeedLimit", 0, -3000, 400);
+        Zone("CityCentre", "garage", 0, -3000, 300);
         var rock = Go("Rock");
         rock.transform.position = S + new Vector3(-60, 0, 60);
         Sphere(rock, 2, false);
@@ -196,11 +196,11 @@ public static class Game
         shop.truckShop = new[]
         {
             new truckShopManager.truckId { truckName = "HAULER", Price = 0, maxSpeed = 90, Health = 100, accel = 20, truckImage = new Sprite { name = "hauler" } },
-            new truckShopManager.truckId { truckName = "TITAN", Price = 2500, maxSpeed = 110, Health = 150, accel = 30, truckImage = new Sprite { name = "titan" } },
+            new truckShopManager.truckId { truckName = "TITAN", Price = 1500, maxSpeed = 110, Health = 150, accel = 30, truckImage = new Sprite { name = "titan" } },
         };
         gc.trShop = shop;
 
-        var cities = new[] { ("Portville", 0, 0, -20), ("Riverton", 1, 1200, -400), ("Riverton West", 1, 1000, -500), ("Hillcrest", 2, -1100, -300), ("Lakeside", 3, 0, -1500) };
+        var cities = new[] { ("Portville", 0, 0, -20), ("Riverton", 1, 2400, -800), ("Riverton West", 1, 2100, -1000), ("Hillcrest", 2, -2300, -600), ("Lakeside", 3, 0, -3000) };
         Transform[] cubes = cities.Select((c, k) =>
         {
             var g = Zone(c.Item1.Replace(" ", ""), "missionTaker", c.Item3, c.Item4, 5);
@@ -315,7 +315,7 @@ public static class Game
     public static string Run(string line)
     {
         string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        if (w.Length == 0) return "";
+        if (w.Length == 0 || w[0].StartsWith("#")) return "";
         GameObject target = w.Length > 1 ? Find(w[1]) : null;
         if (target == null && (w[0] == "click" || w[0] == "goto" || w[0] == "show" && w.Length > 1))
             return "no object named " + (w.Length > 1 ? w[1] : "");

@@ -365,12 +365,12 @@ public class JobTests
         Run("click GameControler buyCar");
         Assert.Equal(1, gc.idTruck);
         Assert.Equal(1, gc.boughtTruck);
-        Assert.Equal(500 - reward / 10, gc.money);
+        Assert.Equal(1500 - reward / 10, gc.money);
         Assert.Equal(pose, gc.truckChanger[1].transform.position);
         Assert.True(tm.truckContainer.missionTaked && city.gameObject.activeSelf);
         Assert.DoesNotContain(gc.trafficMan.carPool, c => c.activeSelf);
         Run("goto " + city.name);
-        Assert.Equal(500 - reward / 10 + reward, gc.money);
+        Assert.Equal(1500 - reward / 10 + reward, gc.money);
     }
 
     [Fact]
