@@ -49,6 +49,13 @@ public static class Game
         return t;
     }
 
+    static GameObject Panel(string name, Transform hud, string text)
+    {
+        var g = Txt(name, hud, text).gameObject;
+        g.SetActive(false);
+        return g;
+    }
+
     static Button Btn(string name, Transform parent, bool active = true) => Add<Button>(name, parent, active);
 
     static SphereCollider Sphere(GameObject g, float radius, bool trigger)
@@ -94,14 +101,14 @@ public static class Game
         gc.upgradePrices = new[] { 200, 300, 400, 500, 600, 700, 800, 900, 1000, 1200 };
         gc.plane = Go("Plane");
         gc.map = Go("Map");
-        gc.tutor = Go("Tutorial", hud, false);
-        gc.controlScreen = Go("ControlScreen", hud, false);
-        gc.startCanvas = Go("StartCanvas", hud, false);
+        gc.tutor = Panel("Tutorial", hud, "TUTORIAL");
+        gc.controlScreen = Panel("ControlScreen", hud, "CHOOSE THE CONTROLS");
+        gc.startCanvas = Panel("StartCanvas", hud, "NEW GAME / LOAD");
         gc.loadGameButton = Btn("LoadButton", gc.startCanvas.transform);
         gc.mf = Banner("FailedBanner", hud, "");
         gc.cargoDamageObj = Banner("CargoBanner", hud, "CARGO DAMAGED \n PENALITY: 200");
         gc.speedingTicket = Banner("TicketBanner", hud, "SPEEDING TICKET \n PENALITY: 200");
-        var loading = Add<loadingTimer>("Loading", hud);
+        var loading = Panel("Loading", hud, "LOADING").AddComponent<loadingTimer>();
         loading.timer = 2;
         gc.loading = loading.gameObject;
         gc.missionButton = Btn("MissionButton", hud);
@@ -223,7 +230,7 @@ public static class Game
         var repair = Btn("RepairButton", hud, false).gameObject;
         var gas = Add<RCCUIController>("Gas", hud).gameObject;
         var brake = Add<RCCUIController>("Brake", hud).gameObject;
-        var death = Go("DeathWindow", hud, false);
+        var death = Panel("DeathWindow", hud, "GAME OVER: RESCUE 500 OR REPLAY");
 
         TruckManager Truck(int id, string name, int speed, int health, bool active)
         {
