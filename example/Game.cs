@@ -373,7 +373,8 @@ public static class Game
         return "no method " + method + " on " + g.name;
     }
 
-    // The truck turns to the object and drives to it at 50 km/h, until it touches it or time stops.
+    // The truck turns to the object and drives to it at 50 km/h, up or down to its height too, until
+    // it touches it or time stops.
     static string GoTo(GameObject target)
     {
         Transform truck = Truck().transform;
@@ -383,7 +384,7 @@ public static class Game
             Vector3 to = target.transform.position - truck.position;
             if (to.magnitude <= reach) break;
             truck.rotation = Quaternion.LookRotation(new Vector3(to.x, 0, to.z), Vector3.up);
-            truck.GetComponent<Rigidbody>().velocity = truck.forward * (50 / 3.6f);
+            truck.GetComponent<Rigidbody>().velocity = to.normalized * (50 / 3.6f);
             Frame();
             truck = Truck().transform;
         }

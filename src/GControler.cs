@@ -172,7 +172,9 @@ public class GControler : MonoBehaviour {
 			PauseUnpause (0);
 			money = 900;
 		} else {
-			// ChangeTruck also saves, which sets tutorNeed to 1.
+			// Only the loaded truck is left on, so ChangeTruck keeps the pose just loaded. ChangeTruck
+			// also saves, which sets tutorNeed to 1.
+			foreach (GameObject g in truckChanger) g.SetActive (g == truckChanger [idTruck]);
 			ChangeTruck ();
 			truckChanger [idTruck].GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.None;
 		}

@@ -93,8 +93,11 @@ public class JobTests
     {
         Play();
         gc.money = 3000;
-        Run("click Shop arrowControl true", "click GameControler buyCar", "click GameControler LoadMenu", "click Menu START");
+        Run("click Shop arrowControl true", "click GameControler buyCar", "drive 50", "wait 1", "drive 0");
+        Vector3 pose = gc.truckChanger[1].transform.position;
+        Run("click GameControler LoadMenu", "click Menu START");
         Assert.Equal(1, gc.idTruck);
+        Assert.Equal(pose.z, gc.truckChanger[1].transform.position.z, 2);
         Assert.True(gc.truckChanger[1].activeSelf && !gc.truckChanger[0].activeSelf);
         Assert.Equal(0, gc.trShop.truckShop[1].Price);
         Assert.True(gc.loadGameButton.interactable);
