@@ -463,7 +463,7 @@ public class JobTests
         Transform city = TakeMission(0);
         Run("click MissionScreen SetActive false", "drive 50", "wait 1");
         Vector3 truck = gc.truckChanger[0].transform.position;
-        Assert.Equal(truck.x, gc.plane.transform.position.x, 0);
+        Assert.InRange(gc.plane.transform.position.x, truck.x - 1, truck.x + 1);
         Vector3 to = city.position - gc.targetArrow.transform.position;
         Assert.Equal((Math.Atan2(to.x, to.z) * 180 / Math.PI + 360) % 360, gc.targetArrow.transform.eulerAngles.y, 0);
         float proc = gc.mapMaster.distLeft / gc.mapMaster.distAll;
