@@ -15,6 +15,9 @@ public class GControler : MonoBehaviour {
 	public int money;
 	public int[] upgradePrices;
 	public int boughtTruck;
+	// The inspector's truck and shop prices, which a new game returns to.
+	int startTruck;
+	int[] shopPrices;
 	public PositionLoc posContainer;
 	public struct PositionLoc {
 		public Vector3 posTruck;
@@ -69,10 +72,12 @@ public class GControler : MonoBehaviour {
 
 	public bool inMission = false;
 	void Awake(){
+		startTruck = idTruck;
+		shopPrices = System.Array.ConvertAll (trShop.truckShop, t => t.Price);
 		// Coming from the menu, time is frozen behind the start canvas, and Load is enabled only
-		// when the saved idTruck is nonzero.
+		// when a truck is saved.
 		if (PlayerPrefs.GetInt("FromMenu")==1) {
-			if (PlayerPrefs.GetInt("idTruck") == 0)
+			if (!PlayerPrefs.HasKey("idTruck"))
 				loadGameButton.interactable = false;
 			else
 				loadGameButton.interactable = true;
@@ -83,9 +88,9 @@ public class GControler : MonoBehaviour {
 			Instantiate(map);
 			Time.timeScale=1;
 		}
-		// The steering wheel is hidden whenever the time scale set above is 0.
-		HideUnhideDrivingWheel (Mathf.RoundToInt(Time.timeScale));
 		LoadPlayerPrefs ();
+		// The loaded truck's steering wheel is hidden whenever the time scale is now 0.
+		HideUnhideDrivingWheel (Mathf.RoundToInt(Time.timeScale));
 		loading.SetActive (false);
 	}
 
@@ -142,8 +147,8 @@ public class GControler : MonoBehaviour {
 		stats.lvlFuel = PlayerPrefs.GetInt("lvlFuel");
 		stats.lvlSpeed = PlayerPrefs.GetInt("lvlSpeed");
 		stats.lvlCapacity = PlayerPrefs.GetInt("lvlCapacity");
-		// With no save, the idTruck set in the inspector is kept.
-		idTruck = PlayerPrefs.GetInt ("idTruck", idTruck);
+		// With no save, the idTruck set in the inspector is used.
+		idTruck = PlayerPrefs.GetInt ("idTruck", startTruck);
 		boughtTruck = PlayerPrefs.GetInt ("boughtTruck");
 		if(PlayerPrefs.HasKey("Controls"))
 			ChangeControl (PlayerPrefs.GetInt ("Controls"));
@@ -153,10 +158,10 @@ public class GControler : MonoBehaviour {
 		truckChanger [idTruck].transform.rotation = Quaternion.Euler(new Vector3(PlayerPrefs.GetFloat("rot.x", 0), PlayerPrefs.GetFloat("rot.y", 180), PlayerPrefs.GetFloat("rot.z", 0)));
 		trCam.transform.eulerAngles = truckChanger [idTruck].transform.eulerAngles;
 		truckChanger [idTruck].GetComponent<TruckManager> ().SetVariables ();
-		// Shop entries 0 to boughtTruck become free. For example, boughtTruck 2 zeroes the prices
-		// of entries 0, 1 and 2.
-		for (int i = 0; i < boughtTruck+1; i++) {
-			trShop.truckShop [i].Price = 0;
+		// Each saved owned entry becomes free and the others get their inspector price back. A save
+		// without these keys frees entries 0 to boughtTruck; with no save, entry 0 is free.
+		for (int i = 0; i < trShop.truckShop.Length; i++) {
+			trShop.truckShop [i].Price = PlayerPrefs.GetInt ("boughtTruck" + i, i <= boughtTruck ? 1 : 0) == 1 ? 0 : shopPrices [i];
 		}
 
 		hp.lvlSusla = stats.lvlHealth;
@@ -197,6 +202,9 @@ public class GControler : MonoBehaviour {
 		PlayerPrefs.SetFloat("rot.y",truckChanger[idTruck].transform.rotation.eulerAngles.y);
 		PlayerPrefs.SetFloat("rot.z",truckChanger[idTruck].transform.rotation.eulerAngles.z);
 		PlayerPrefs.SetInt("boughtTruck", boughtTruck);
+		// A truck is owned when its shop price is 0.
+		for (int i = 0; i < trShop.truckShop.Length; i++)
+			PlayerPrefs.SetInt("boughtTruck" + i, trShop.truckShop [i].Price == 0 ? 1 : 0);
 
 	}
 
@@ -315,9 +323,10 @@ public class GControler : MonoBehaviour {
 			idTruck = trShop.i;
 			if (truckChanger [tempId].GetComponent<TruckManager> ().truckContainer.missionTaked) {
 				
-				// The new truck takes the old one's offers. dismis charges a tenth of the reward and
-				// clears missions on every truck. The remembered mission is then given to the new truck.
+				// The new truck takes the old one's offers and mission id. dismis charges a tenth of that
+				// reward and clears missions on every truck. The remembered mission is then given to the new truck.
 				truckChanger [idTruck].GetComponent<TruckManager> ().misManager = truckChanger [tempId].GetComponent<TruckManager> ().misManager;
+				truckChanger [idTruck].GetComponent<TruckManager> ().truckContainer.misId = missidRemember;
 				dismis(); 
 				truckChanger [idTruck].GetComponent<TruckManager> ().finishCity = cityRemember;
 				truckChanger [idTruck].GetComponent<TruckManager> ().misCube [truckChanger [idTruck].GetComponent<TruckManager> ().finishCity - 1].gameObject.SetActive (true);
@@ -377,8 +386,8 @@ public class GControler : MonoBehaviour {
 
 	public void NewGameButton()
 	{
-		// Resets stored progress to 900 money and default pose, then reloads in place. tutorNeed
-		// and Controls are kept.
+		// Resets stored progress to 900 money, the inspector's truck and prices and default pose,
+		// then reloads in place. tutorNeed and Controls are kept.
 		PlayerPrefs.SetInt ("money", 900);
 		PlayerPrefs.DeleteKey ("lvlHealth");
 		PlayerPrefs.DeleteKey ("lvlFuel");
@@ -392,6 +401,8 @@ public class GControler : MonoBehaviour {
 		PlayerPrefs.DeleteKey ("rot.y");
 		PlayerPrefs.DeleteKey ("rot.z");
 		PlayerPrefs.DeleteKey ("boughtTruck");
+		for (int i = 0; i < trShop.truckShop.Length; i++)
+			PlayerPrefs.DeleteKey ("boughtTruck" + i);
 		LoadPlayerPrefs ();
 	}
 	public void loadGame()
@@ -410,6 +421,8 @@ public class GControler : MonoBehaviour {
 		PlayerPrefs.DeleteKey ("rot.y");
 		PlayerPrefs.DeleteKey ("rot.z");
 		PlayerPrefs.DeleteKey ("boughtTruck");
+		for (int i = 0; i < trShop.truckShop.Length; i++)
+			PlayerPrefs.DeleteKey ("boughtTruck" + i);
 
 		if (PlayerPrefs.GetInt ("FromMenu") == 1) {
 			loading.SetActive (true);
@@ -420,8 +433,8 @@ public class GControler : MonoBehaviour {
 	}
 	public void Replay ()
 	{
-		// Restores the saved pose, refills health and fuel, lifts the truck by 2, then resumes
-		// time.
+		// Restores the saved pose, refills health and fuel, lifts the truck by 2 and sets it upright
+		// on the saved heading, then resumes time.
 		truckChanger [idTruck].transform.position = new Vector3(PlayerPrefs.GetFloat("pos.x", 590), PlayerPrefs.GetFloat("pos.y", 97) + 1.5f, PlayerPrefs.GetFloat("pos.z", 32153));
 		truckChanger [idTruck].transform.rotation = Quaternion.Euler(new Vector3(PlayerPrefs.GetFloat("rot.x", 0), PlayerPrefs.GetFloat("rot.y", 180), PlayerPrefs.GetFloat("rot.z", 0)));
 		trCam.transform.eulerAngles = truckChanger [idTruck].transform.eulerAngles;
@@ -430,7 +443,7 @@ public class GControler : MonoBehaviour {
 		truckChanger [idTruck].GetComponent<TruckManager> ().truckContainer.fuelCurrent = truckChanger [idTruck].GetComponent<TruckManager> ().truckContainer.fuelMax;
 	
 		truckChanger [idTruck].transform.position = new Vector3(truckChanger[idTruck].transform.position.x,truckChanger[idTruck].transform.position.y+2,truckChanger[idTruck].transform.position.z);
-		truckChanger [idTruck].transform.rotation = Quaternion.Euler(new Vector3(0,truckChanger[idTruck].transform.rotation.y+180,0)); 
+		truckChanger [idTruck].transform.rotation = Quaternion.Euler(new Vector3(0,truckChanger[idTruck].transform.eulerAngles.y,0)); 
 		PauseUnpause (1);
 	}
 	public void Rescue () 

@@ -23,9 +23,9 @@ public class TrafficManager : MonoBehaviour {
 			
 		}
 		foreach (GameObject g in carPool) {
-			// Cars more than 10 above or below the truck are disabled.
-			if(Mathf.Abs(g.transform.position.y-gameMan.truckChanger [gameMan.idTruck].transform.position.y)>10)
-				g.SetActive(false);
+			// Active cars more than 10 above or below the truck are removed.
+			if(g.activeSelf && Mathf.Abs(g.transform.position.y-gameMan.truckChanger [gameMan.idTruck].transform.position.y)>10)
+				RemoveCar(g);
 		}
 		if (activeCount > 0) {
 			foreach (GameObject g in carPool) {

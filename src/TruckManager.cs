@@ -39,7 +39,7 @@ public class TruckManager : MonoBehaviour
 
     private CargoManager carg;
 
-    private float timer = 5;
+    private float timer = 10;
     private float fineTimer;
     private bool fineBool;
 
@@ -351,6 +351,7 @@ public class TruckManager : MonoBehaviour
         {
             stopSignal.SetActive(false);
             fineBool = false;
+            timer = 10;
 
             if (GameManager.speedLimit.isPlaying)
             {
@@ -364,6 +365,7 @@ public class TruckManager : MonoBehaviour
         {
             stopSignal.SetActive(false);
             fineBool = false;
+            timer = 10;
 
             GameManager.cityBG.Stop();
             GameManager.highwayBG.Play();

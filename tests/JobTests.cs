@@ -86,6 +86,7 @@ public class JobTests
         Assert.Equal(120, tm.truckContainer.fuelMax);
         Assert.Equal(pose.z, gc.truckChanger[0].transform.position.z, 2);
         Assert.Equal(pose.y + 1.5f, gc.truckChanger[0].transform.position.y, 2);
+        Assert.True(gc.loadGameButton.interactable);
     }
 
     [Fact]
@@ -108,14 +109,17 @@ public class JobTests
     {
         Play();
         gc.money = 5000;
-        Run("click GameControler upgStats 1", "click GameControler NewGameButton");
+        Run("click GameControler upgStats 1", "click Shop arrowControl true", "click GameControler buyCar", "click GameControler NewGameButton", "wait 0.05");
         Assert.Equal(900, gc.money);
         Assert.Equal(0, gc.stats.lvlHealth);
+        Assert.True(gc.idTruck == 0 && gc.truckChanger[0].activeSelf);
+        Assert.Equal(1500, gc.trShop.truckShop[1].Price);
         GControler before = gc;
         gc.money = 5000;
-        Run("key Alpha0");
+        Run("click GameControler buyCar", "key Alpha0");
         Assert.NotSame(before, gc);
         Assert.Equal(900, gc.money);
+        Assert.Equal(1500, gc.trShop.truckShop[1].Price);
     }
 
     [Fact]
@@ -214,6 +218,8 @@ public class JobTests
     public void RescueAndReplayBringTheTruckBack()
     {
         Play();
+        gc.truckChanger[0].transform.rotation = Quaternion.Euler(0, 90, 0);
+        gc.SavePlayerPrefs();
         Run("goto Rock", "drive 0");
         gc.money = 400;
         Run("click GameControler Rescue");
@@ -226,6 +232,7 @@ public class JobTests
         Assert.True(gc.loading.activeSelf);
         Assert.Equal(32153, gc.truckChanger[0].transform.position.z, 1);
         Run("click GameControler Replay", "wait 1");
+        Assert.Equal(90, gc.truckChanger[0].transform.eulerAngles.y, 1);
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(100, tm.truckContainer.currentHealth);
         Assert.True(gc.loading.activeSelf);
@@ -359,8 +366,8 @@ public class JobTests
         Assert.Equal("TITAN", TextOf("ShopName"));
         Run("click GameControler buyCar");
         Assert.Equal(0, gc.idTruck);
-        Transform city = TakeMission(0);
-        int reward = tm.misManager[0].moneyForMission;
+        Transform city = TakeMission(2);
+        int reward = tm.misManager[2].moneyForMission;
         Run("goto FuelStation", "goto Node0");
         Assert.Contains(gc.trafficMan.carPool, c => c.activeSelf);
         gc.money = 3000;
@@ -444,6 +451,14 @@ public class JobTests
         Run("wait 0.5");
         Assert.True(Vector3.Distance(car.transform.position, node.position) < before || car.GetComponent<AI>().curNode != node);
         Assert.NotEqual(wheel, car.GetComponentsInChildren<TrafficWheelRotator>()[0].transform.localRotation);
+        // Cars lifted off the truck's level are removed and free their place in the pool.
+        int lifted = 0;
+        for (int i = 0; i < 600; i++)
+        {
+            foreach (GameObject c in gc.trafficMan.carPool.Where(c => c.activeSelf)) { c.transform.position += Vector3.up * 20; lifted++; }
+            Run("wait 0.05");
+        }
+        Assert.True(lifted > gc.trafficMan.carPool.Length, lifted.ToString());
         Run("goto Lakeside");
         Assert.DoesNotContain(gc.trafficMan.carPool, c => c.activeSelf);
     }
