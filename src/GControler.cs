@@ -237,10 +237,10 @@ public class GControler : MonoBehaviour {
 	/// <summary>
 	/// 0 pauses and 1 resumes. The wheel texture is hidden while paused.
 	/// </summary>
-	public void PauseUnpause(int timSS)
+	public void PauseUnpause(int timeScale)
 	{
-		Time.timeScale = timSS;
-		if (timSS == 0)
+		Time.timeScale = timeScale;
+		if (timeScale == 0)
 			truckChanger [idTruck].GetComponent<RCCCarControllerV2> ().steeringWheelTexture = null;
 		else
 			truckChanger [idTruck].GetComponent<RCCCarControllerV2> ().steeringWheelTexture = steer;
@@ -262,19 +262,19 @@ public class GControler : MonoBehaviour {
 	/// 1 is accelerometer, 2 is on-screen wheel, 3 is neither. Other values change nothing and are
 	/// not stored. Only the current truck is changed.
 	/// </summary>
-	public void ChangeControl(int cco)
+	public void ChangeControl(int controls)
 	{
-		if (cco == 1) {
+		if (controls == 1) {
 			truckChanger [idTruck].GetComponent<RCCCarControllerV2> ().useAccelerometerForSteer = true;
 			truckChanger [idTruck].GetComponent<RCCCarControllerV2> ().steeringWheelControl = false;
 			PlayerPrefs.SetInt("Controls",1);
 		}
-		if (cco == 2) {
+		if (controls == 2) {
 			truckChanger [idTruck].GetComponent<RCCCarControllerV2> ().useAccelerometerForSteer = false;
 			truckChanger [idTruck].GetComponent<RCCCarControllerV2> ().steeringWheelControl = true;
 			PlayerPrefs.SetInt("Controls",2);
 		}
-		if (cco == 3) {
+		if (controls == 3) {
 			truckChanger [idTruck].GetComponent<RCCCarControllerV2> ().useAccelerometerForSteer = false;
 			truckChanger [idTruck].GetComponent<RCCCarControllerV2> ().steeringWheelControl = false;
 			PlayerPrefs.SetInt("Controls",3);
@@ -297,9 +297,9 @@ public class GControler : MonoBehaviour {
 		truckChanger [idTruck].GetComponent<TruckManager> ().RandomizeMission ();
 	}
 
-	public void reSpawn(bool isduel)
+	public void reSpawn(bool fuel)
 	{
-		truckChanger [idTruck].GetComponent<TruckManager> ().ReSpawn (isduel);
+		truckChanger [idTruck].GetComponent<TruckManager> ().ReSpawn (fuel);
 	}
 
 	public void lightChanger()
