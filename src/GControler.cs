@@ -357,7 +357,8 @@ public class GControler : MonoBehaviour {
 		mf.gameObject.SetActive (true);
 		mf.GetComponent<Text> ().text = "MISSION FAILED \n PENALITY: " + (truckChanger [idTruck].GetComponent<TruckManager> ().misManager [truckChanger [idTruck].GetComponent<TruckManager> ().truckContainer.misId].moneyForMission/2).ToString();
 		// Deducts half the reward with integer division, as the banner shows. For example, 1000 costs 500.
-		money -= truckChanger [idTruck].GetComponent<TruckManager> ().misManager [truckChanger [idTruck].GetComponent<TruckManager> ().truckContainer.misId].moneyForMission / 2;		mf.failed = true;
+		money -= truckChanger [idTruck].GetComponent<TruckManager> ().misManager [truckChanger [idTruck].GetComponent<TruckManager> ().truckContainer.misId].moneyForMission / 2;
+		mf.failed = true;
 	}
 
 	public void CargoDamaged()

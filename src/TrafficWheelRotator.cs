@@ -17,7 +17,7 @@ public class TrafficWheelRotator : MonoBehaviour {
 		// negatively.
 		float rotX = rotationSpeed * Time.deltaTime* _multiplier;
 		if (isRightWheel)
-			wheelRotation.x = rotX*(-1);
+			wheelRotation.x = -rotX;
 		else 
 			wheelRotation.x = rotX;
 

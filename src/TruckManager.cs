@@ -226,7 +226,7 @@ public class TruckManager : MonoBehaviour
         {
             // Fills the fine bar as the countdown runs down: timer 10 shows empty, timer 5 shows
             // half, timer 0 shows full.
-            fineFulles.fillAmount = timer / 10 * -1 + 1;
+            fineFulles.fillAmount = 1 - timer / 10;
 
             // At a speed of 61 or more the 10 second countdown runs. When it reaches zero, 200
             // money is taken and it restarts, so continued speeding costs 200 every 10 seconds.
@@ -478,8 +478,7 @@ public class TruckManager : MonoBehaviour
             // pays between 1.6 and 2.4 times 1.2 times 1000, so 1920 to 2880.
             float dist = Vector3.Distance(transform.position, misCube[misManager[i].finishCity - 1].position) / 1000;
             dist = UnityEngine.Random.Range(dist * 0.8f, dist * 1.2f);
-            int mone = Mathf.RoundToInt((dist + dist * GameManager.stats.lvlCapacity / 20) * 1000);
-            misManager[i].moneyForMission = mone;
+            misManager[i].moneyForMission = Mathf.RoundToInt((dist + dist * GameManager.stats.lvlCapacity / 20) * 1000);
         }
 
     }
@@ -498,8 +497,8 @@ public class TruckManager : MonoBehaviour
         }
         else
         {
-            textConteiner.missionText.text = $"Cargo: -";
-            textConteiner.moneyForMissionText.text = $"-";
+            textConteiner.missionText.text = "Cargo: -";
+            textConteiner.moneyForMissionText.text = "-";
             textConteiner.xpForMissionText.text = string.Empty;
             textConteiner.cityName.text = string.Empty;
         }
@@ -510,7 +509,7 @@ public class TruckManager : MonoBehaviour
         // This assumes exactly three offers; misManager must have at least 3 entries.
         for (int i = 0; i < 3; i++)
         {
-            misManager[i].nameMissionTEXT.text = misManager[i].nameMission.ToString();
+            misManager[i].nameMissionTEXT.text = misManager[i].nameMission;
             misManager[i].moneyForMissionTEXT.text = misManager[i].moneyForMission.ToString();
             misManager[i].xpForMissionTEXT.text = (Vector3.Distance(transform.position, misCube[misManager[i].finishCity == 0 ? 0 : misManager[i].finishCity - 1].position) / 1000).ToString("0.#") + " KM";
             misManager[i].cityName.text = misCube[misManager[i].finishCity == 0 ? 0 : misManager[i].finishCity - 1].GetComponent<CityInfo>().cityName;
@@ -856,7 +855,7 @@ public class TruckManager : MonoBehaviour
             if (cityC.GetComponent<CityInfo>() != _cityInfoStart &&
                 cityC.GetComponent<CityInfo>().bigCityId == _cityInfoStart.bigCityId)
             {
-                _cityInfoCentredStart = cityC.GetComponent<CityInfo>(); ;
+                _cityInfoCentredStart = cityC.GetComponent<CityInfo>();
             }
         }
 

@@ -46,7 +46,7 @@ public class UpgradeLevel : MonoBehaviour {
         // frame.
         if (currentLvl == 0)
         {
-            levelText.text = "LEVEL " + 1;
+            levelText.text = "LEVEL 1";
             priceText.text = gameMan.upgradePrices[currentLvl].ToString();
         }
     }

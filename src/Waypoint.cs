@@ -16,7 +16,7 @@ public class Waypoint : MonoBehaviour {
         foreach(Transform next_wp in possibleNodes){
             if (next_wp!=null){
                 Gizmos.color = Color.green;
-                Gizmos.DrawLine(new Vector3(transform.position.x,transform.position.y,transform.position.z),new Vector3(next_wp.position.x,next_wp.position.y,next_wp.position.z));
+                Gizmos.DrawLine(transform.position,next_wp.position);
             }
         }
 	}

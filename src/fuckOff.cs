@@ -21,7 +21,7 @@ public class fuckOff : MonoBehaviour
         lvlSusla = GetComponent<UpgradeLevel>().lvlSusla;
         // Shows the first lvlSusla icons as upgraded. A value above 10 would go past the end of
         // the array.
-        for (int i = 0; i <= lvlSusla-1; i++)
+        for (int i = 0; i < lvlSusla; i++)
         {
             upgradeI[i].sprite = grade;
         }

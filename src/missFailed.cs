@@ -26,11 +26,10 @@ public class missFailed : MonoBehaviour {
         {
             gameObject.SetActive(true);
 
-            // Waits 1 second, then moves up at 200 units per second, because the two negatives in
-            // the formula cancel.
+            // Waits 1 second, then moves up at 200 units per second.
             if (timer <= 0)
             {
-                transform.Translate(Vector3.down * 200 * -Time.deltaTime);
+                transform.Translate(Vector3.up * 200 * Time.deltaTime);
             }
             else
             {
