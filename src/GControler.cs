@@ -99,7 +99,7 @@ public class GControler : MonoBehaviour {
 		// The plane follows the truck in x and z, keeps its own height, and faces the truck's yaw
 		// plus 180.
 		plane.transform.position = new Vector3 (truckChanger [idTruck].transform.position.x,plane.transform.position.y,truckChanger [idTruck].transform.position.z);
-		plane.transform.rotation = Quaternion.Euler(new Vector3 (0, truckChanger [idTruck].transform.eulerAngles.y + 180, 0));
+		plane.transform.rotation = Quaternion.Euler(0, truckChanger [idTruck].transform.eulerAngles.y + 180, 0);
 		if (Input.GetKeyDown (KeyCode.Alpha0)) {
 			loadGame ();
 		}
@@ -155,7 +155,7 @@ public class GControler : MonoBehaviour {
 		// With no save, the truck spawns at (590, 97, 32153). The stored height is always raised
 		// by 1.5.
 		truckChanger [idTruck].transform.position = new Vector3(PlayerPrefs.GetFloat("pos.x", 590), PlayerPrefs.GetFloat("pos.y", 97) + 1.5f, PlayerPrefs.GetFloat("pos.z", 32153));
-		truckChanger [idTruck].transform.rotation = Quaternion.Euler(new Vector3(PlayerPrefs.GetFloat("rot.x", 0), PlayerPrefs.GetFloat("rot.y", 180), PlayerPrefs.GetFloat("rot.z", 0)));
+		truckChanger [idTruck].transform.rotation = Quaternion.Euler(PlayerPrefs.GetFloat("rot.x", 0), PlayerPrefs.GetFloat("rot.y", 180), PlayerPrefs.GetFloat("rot.z", 0));
 		trCam.transform.eulerAngles = truckChanger [idTruck].transform.eulerAngles;
 		truckChanger [idTruck].GetComponent<TruckManager> ().SetVariables ();
 		// Each saved owned entry becomes free and the others get their inspector price back. A save
@@ -437,14 +437,14 @@ public class GControler : MonoBehaviour {
 		// Restores the saved pose, refills health and fuel, lifts the truck by 2 and sets it upright
 		// on the saved heading, then resumes time.
 		truckChanger [idTruck].transform.position = new Vector3(PlayerPrefs.GetFloat("pos.x", 590), PlayerPrefs.GetFloat("pos.y", 97) + 1.5f, PlayerPrefs.GetFloat("pos.z", 32153));
-		truckChanger [idTruck].transform.rotation = Quaternion.Euler(new Vector3(PlayerPrefs.GetFloat("rot.x", 0), PlayerPrefs.GetFloat("rot.y", 180), PlayerPrefs.GetFloat("rot.z", 0)));
+		truckChanger [idTruck].transform.rotation = Quaternion.Euler(PlayerPrefs.GetFloat("rot.x", 0), PlayerPrefs.GetFloat("rot.y", 180), PlayerPrefs.GetFloat("rot.z", 0));
 		trCam.transform.eulerAngles = truckChanger [idTruck].transform.eulerAngles;
 		Debug.Log ("Replay");
 		truckChanger [idTruck].GetComponent<TruckManager> ().truckContainer.currentHealth = truckChanger [idTruck].GetComponent<TruckManager> ().truckContainer.maxHealth;
 		truckChanger [idTruck].GetComponent<TruckManager> ().truckContainer.fuelCurrent = truckChanger [idTruck].GetComponent<TruckManager> ().truckContainer.fuelMax;
 	
 		truckChanger [idTruck].transform.position = new Vector3(truckChanger[idTruck].transform.position.x,truckChanger[idTruck].transform.position.y+2,truckChanger[idTruck].transform.position.z);
-		truckChanger [idTruck].transform.rotation = Quaternion.Euler(new Vector3(0,truckChanger[idTruck].transform.eulerAngles.y,0)); 
+		truckChanger [idTruck].transform.rotation = Quaternion.Euler(0,truckChanger[idTruck].transform.eulerAngles.y,0); 
 		PauseUnpause (1);
 	}
 	public void Rescue () 
@@ -456,7 +456,7 @@ public class GControler : MonoBehaviour {
 			loading.GetComponent<loadingTimer> ().timer = 2;
 			loading.SetActive (true);
 			truckChanger [idTruck].transform.position = new Vector3(PlayerPrefs.GetFloat("pos.x", 590), PlayerPrefs.GetFloat("pos.y", 97) + 1.5f, PlayerPrefs.GetFloat("pos.z", 32153));
-			truckChanger [idTruck].transform.rotation = Quaternion.Euler(new Vector3(PlayerPrefs.GetFloat("rot.x", 0), PlayerPrefs.GetFloat("rot.y", 180), PlayerPrefs.GetFloat("rot.z", 0)));
+			truckChanger [idTruck].transform.rotation = Quaternion.Euler(PlayerPrefs.GetFloat("rot.x", 0), PlayerPrefs.GetFloat("rot.y", 180), PlayerPrefs.GetFloat("rot.z", 0));
 			trCam.transform.eulerAngles = truckChanger [idTruck].transform.eulerAngles;
 		}
 	}

@@ -103,7 +103,7 @@ public class TrafficManager : MonoBehaviour {
 				// Placed 2 above the node and aimed at its first possible node.
 				g.transform.position = new Vector3(tr.position.x,tr.position.y+2,tr.position.z);
 				g.transform.rotation = tr.rotation;
-				g.GetComponent<AI>().curNode=tr.gameObject.GetComponent<Waypoint>().possibleNodes[0];
+				g.GetComponent<AI>().curNode=tr.GetComponent<Waypoint>().possibleNodes[0];
 				// The car stays invisible for 1.5 s after spawning.
 				HideCar(g);
 				g.SetActive(true);

@@ -334,7 +334,7 @@ public class TruckManager : MonoBehaviour
         if (coll.CompareTag("GetJob"))
         {
             GameManager.missionScreen.SetActive(true);
-            GameManager.missionButton.GetComponent<Button>().enabled = true;
+            GameManager.missionButton.enabled = true;
             // Pauses the game while the job screen is open.
             Time.timeScale = 0;
         }
@@ -574,13 +574,13 @@ public class TruckManager : MonoBehaviour
 
             // The parent's active state works as a flag, so the camera distance and the mission
             // button are changed only once on each switch, not every frame.
-            if (!imageConteiner.cargoHealthBar.gameObject.transform.parent.gameObject.activeInHierarchy)
+            if (!imageConteiner.cargoHealthBar.transform.parent.gameObject.activeInHierarchy)
             {
                 cam.GetComponent<RCCCarCamera>().distance = 19;
                 cam.GetComponent<RCCCarCamera>().height = 12;
                 cam.GetComponent<RCCCarCamera>().heightOffset = 6;
 
-                imageConteiner.cargoHealthBar.gameObject.transform.parent.gameObject.SetActive(true);
+                imageConteiner.cargoHealthBar.transform.parent.gameObject.SetActive(true);
                 imageConteiner.btnMiss.interactable = false;
             }
 
@@ -591,13 +591,13 @@ public class TruckManager : MonoBehaviour
         else
         {
 
-            if (imageConteiner.cargoHealthBar.gameObject.transform.parent.gameObject.activeInHierarchy)
+            if (imageConteiner.cargoHealthBar.transform.parent.gameObject.activeInHierarchy)
             {
                 cam.GetComponent<RCCCarCamera>().distance = 13;
                 cam.GetComponent<RCCCarCamera>().height = 9;
                 cam.GetComponent<RCCCarCamera>().heightOffset = 6;
 
-                imageConteiner.cargoHealthBar.gameObject.transform.parent.gameObject.SetActive(false);
+                imageConteiner.cargoHealthBar.transform.parent.gameObject.SetActive(false);
                 imageConteiner.btnMiss.interactable = true;
             }
         }
@@ -824,7 +824,7 @@ public class TruckManager : MonoBehaviour
                 foreach (var t in misCube)
                 {
                     t.gameObject.SetActive(false);
-                    t.position = t.gameObject.GetComponent<CityInfo>().startPos;
+                    t.position = t.GetComponent<CityInfo>().startPos;
                 }
 
                 misCube[i].gameObject.SetActive(true);
