@@ -317,12 +317,12 @@ public class TruckManager : MonoBehaviour
             else
             {
                 startCity = coll.GetComponent<CityInfo>().cityId;
-                RCCCarControllerV2 rm = GetComponent<RCCCarControllerV2>();
+                RCCCarControllerV2 carController = GetComponent<RCCCarControllerV2>();
 
                 // The car reset is done with time frozen, then time is set back to normal. This
                 // leaves timeScale at 1 even if it was paused before.
                 Time.timeScale = 0;
-                rm.ResetCar();
+                carController.ResetCar();
                 Time.timeScale = 1;
 
                 // The start trigger is hidden so it cannot fire again during the same job.

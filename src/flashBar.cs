@@ -16,7 +16,7 @@ public class flashBar : MonoBehaviour
 
     Color startColor;
 
-    bool colorOne;
+    bool colorChanged;
 
     // Use this for initialization
     void Start()
@@ -35,7 +35,7 @@ public class flashBar : MonoBehaviour
         // flash stops, the original colour is put back once.
         if (needFlash)
         {
-            colorOne = true;
+            colorChanged = true;
 
 
             if (up)
@@ -61,11 +61,11 @@ public class flashBar : MonoBehaviour
                 }
             }
         }
-        else if (colorOne)
+        else if (colorChanged)
         {
             thisIm.color = startColor;
 
-            colorOne = false;
+            colorChanged = false;
         }
     }
 }
